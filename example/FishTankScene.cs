@@ -10,8 +10,9 @@ public static class FishTankScene
     {
         SceneManager.LoadScene(GameData.SceneFishTank);
         GameObject managers = new GameObject("Managers");
-        managers.AddComponent<SceneController>().faderCanvasGroup = new GameObject("Fader").AddComponent<CanvasGroup>();
-        managers.GetComponent<SceneController>().faderCanvasGroup.alpha = 0;
+        SceneController scenecontroller = managers.AddComponent<SceneController>();
+        scenecontroller.faderCanvasGroup = new GameObject("Fader").AddComponent<CanvasGroup>();
+        scenecontroller.faderCanvasGroup.alpha = 0;
         managers.AddComponent<ObjectPoolManager>();
         managers.AddComponent<TouchManager>();
         AudioManager audio = managers.AddComponent<AudioManager>();
