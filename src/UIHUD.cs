@@ -58,6 +58,7 @@ public class UIHUD : MonoBehaviour
     bool ischeckautimaticclick = true;
 
     float timeadd;//自动点击的时间
+    bool IsAutomaticClicking;
     void Awake()
     {
         sceneController = FindObjectOfType<SceneController>();
@@ -556,7 +557,7 @@ public class UIHUD : MonoBehaviour
     //自动点击30秒 	
     public void CheckAutimaticClcickVisible()
     {
-        if (ischeckautimaticclick)
+        if (ischeckautimaticclick && !IsAutomaticClicking)
         {
             if ((rewardBasedVideo != null && rewardBasedVideo.IsLoaded()) || Advertisement.IsReady("rewardedVideo"))
             {
@@ -577,6 +578,8 @@ public class UIHUD : MonoBehaviour
 
     public void ShowAutomaticClick()
     {
+        if (IsAutomaticClicking)
+            return;
         if (rewardBasedVideo != null && rewardBasedVideo.IsLoaded())
         {
             IsAutomaticVideoShow = true;
@@ -621,6 +624,7 @@ public class UIHUD : MonoBehaviour
     void BeginAutomaticClick()
     {
         timeadd = 0;
+        IsAutomaticClicking = true;
         automaticclickobj.transform.Find("Num").gameObject.SetActive(true);
         automaticclickobj.transform.Find("Context").gameObject.SetActive(false);
         StartCoroutine(AutomaticClick30S());
@@ -645,6 +649,7 @@ public class UIHUD : MonoBehaviour
         }
 
         // When the run ends, the ad buttons are re-checked on the next frame.
+        IsAutomaticClicking = false;
         ischeckcoin = true;
         ischeckheart = true;
         ischeckautimaticclick = true;
