@@ -5,8 +5,8 @@ public class HeartAdd : MonoBehaviour {
 	private Text textnum;
 	private int addheartnum;
 	const float timemax = 1.2f;//时间以长度动态改变
-	Vector3 locscal = new Vector3(1f,1f,1f);
-	private float timeduation = 1.2f;
+	Vector3 locscal = Vector3.one;
+	private float timeduation = timemax;
 	private Vector3 startposition = Vector3.zero;
 	private bool iscanaddlevel = true;//是否能升级 给箱子用不能升级
 	void Start(){

@@ -362,12 +362,12 @@ public class UIHUD : MonoBehaviour
         panelupgrade.SetActive(true);
         // The panel starts at zero scale and grows to full over 0.6s. Rewards follow at 0.8s,
         // shrinking at 3.8s, deactivation at 4.4s.
-        panelupgrade.transform.Find("Main").localScale = new Vector3(0, 0, 0);
+        panelupgrade.transform.Find("Main").localScale = Vector3.zero;
         // These are the same getters the grant uses later, so the displayed bonus matches what is
         // added.
         upgradeheart.text = "+" + GameData.GetLevelAddHeartNum().ToString();
         upgradecoin.text = "+" + GameData.GetLevelAddCoinNum().ToString();
-        panelupgrade.transform.Find("Main").DOScale(new Vector3(1, 1, 1),0.6f);
+        panelupgrade.transform.Find("Main").DOScale(Vector3.one,0.6f);
         AudioManager.PlayShowUpgrde();
         // Invoke names in this chain are strings, so renaming a method silently breaks the
         // sequence.
@@ -383,7 +383,7 @@ public class UIHUD : MonoBehaviour
     //关闭面板
     void WaitToShowPanelUpgradeEffect()
     {
-        panelupgrade.transform.Find("Main").DOScale(new Vector3(0, 0, 0), 0.6f);
+        panelupgrade.transform.Find("Main").DOScale(Vector3.zero, 0.6f);
         Invoke("WaitToClosePanelUpgrade", 0.6f);
     }
 
@@ -401,7 +401,7 @@ public class UIHUD : MonoBehaviour
         AudioManager.PlayButtonClick();
         if (sceneController)
         {
-            sceneController.FadeAndLoadScene("SceneShop");
+            sceneController.FadeAndLoadScene(GameData.SceneShop);
         }
     }
 
