@@ -283,18 +283,8 @@ public class GameData {
 
     public static bool GetIsSound()
     {
-        bool issound = false;
         // Sound is on when never saved. Any stored value other than 1 reads as off.
-        if (PlayerPrefs.GetInt("IsSound", 1) == 1)
-        {
-            issound = true;
-        }
-        else
-        {
-            issound = false;
-        }
-
-        return issound;
+        return PlayerPrefs.GetInt("IsSound", 1) == 1;
     }
 
     // music setting
@@ -312,18 +302,8 @@ public class GameData {
 
     public static bool GetIsMusic()
     {
-        bool ismusic = false;
         // Music follows the same rule as sound: on by default, and only 1 means on.
-        if (PlayerPrefs.GetInt("IsMusic", 1) == 1)
-        {
-            ismusic = true;
-        }
-        else
-        {
-            ismusic = false;
-        }
-
-        return ismusic;
+        return PlayerPrefs.GetInt("IsMusic", 1) == 1;
     }
 
     //for fishtank fish

@@ -13,7 +13,7 @@ public class Prompt : MonoBehaviour {
 		if (textprompt == null) {
 			textprompt = this.gameObject.transform.Find ("Text").GetComponent<Text> ();
 		}
-		textprompt.text = prompttag.ToString();
+		textprompt.text = prompttag;
 		DoMove(moveend);
 		DoFade ();
 	}

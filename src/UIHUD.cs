@@ -221,7 +221,7 @@ public class UIHUD : MonoBehaviour
     public void ChangeHeartNum()
     {
         heartnum.text = GameData.GetHeartNum().ToString();
-        levelbar.fillAmount = (float)GameData.GetLevelHeartNum() / (float)GameData.GetLevelMaxHeartNum();
+        levelbar.fillAmount = (float)GameData.GetLevelHeartNum() / GameData.GetLevelMaxHeartNum();
        
     }
 
