@@ -29,7 +29,7 @@ public class UIHUD : MonoBehaviour
     public Transform fishmenubutton;//鱼菜单按钮
     bool IsShowFishButton;//是否显示鱼菜单
 
-    bool IsCanClickFishMenu;//是否可以点击鱼菜单按钮
+    bool IsFishMenuLocked;//是否锁定鱼菜单按钮
 
     public GameObject panelupgrade;//升级面板
     public Text upgradeheart;//升级奖励爱心
@@ -40,18 +40,18 @@ public class UIHUD : MonoBehaviour
     /// <summary>
     /// Base amounts. The *Add fields below are added once per earlier ad.
     /// </summary>
-    int GetCoinNum = 50;
+    int VideoCoinNum = 50;
 
     public GameObject getheart;//看视频爱心获取按钮
     bool isgetHeart;
-    int GetHeartNum = 200;
+    int VideoHeartNum = 200;
 
     public GameObject automaticclickobj;
     public Image automaticclickbar;//自动点击条
     bool IsAutomaticVideoShow;
 
-    int GetCoinNumAdd = 50;//看视频给硬币数量增加
-    int GetHeartNumAdd = 200;//看视频给爱心数量增加
+    int VideoCoinNumAdd = 50;//看视频给硬币数量增加
+    int VideoHeartNumAdd = 200;//看视频给爱心数量增加
 
     bool ischeckcoin=true;
     bool ischeckheart = true;
@@ -156,7 +156,7 @@ public class UIHUD : MonoBehaviour
                 // The reward grows with each ad watched, as 50 + 50 × the count so far: the third
                 // ad (count 2) gives 150 coins. The count goes up only after granting, so the
                 // amount matches the label the button showed.
-                CoinManager.instance.AddCoin(Vector3.zero, GetCoinNum + GetCoinNumAdd * GameData.GetAdsCoinNum());
+                CoinManager.instance.AddCoin(Vector3.zero, VideoCoinNum + VideoCoinNumAdd * GameData.GetAdsCoinNum());
             }
             GameData.AddAdsCoinNum(1);
         }
@@ -166,7 +166,7 @@ public class UIHUD : MonoBehaviour
             if (HeartManager.instance)
             {
                 // Hearts scale the same way, 200 + 200 × the count: count 1 gives 400.
-                HeartManager.instance.AddHeart(Vector3.zero, GetHeartNum + GetHeartNumAdd * GameData.GetAdsHeartNum(), true);
+                HeartManager.instance.AddHeart(Vector3.zero, VideoHeartNum + VideoHeartNumAdd * GameData.GetAdsHeartNum(), true);
             }
             GameData.AddAdsHeartNum(1);
         }
@@ -302,12 +302,11 @@ public class UIHUD : MonoBehaviour
     public void ClickFishMenuButton()
     {
         AudioManager.PlayButtonClick();
-        // The flag works as a lock. While it is true, clicks are ignored until
-        // WaitToCanClickFishMenu clears it 0.4s later. Invoke finds that method by its name
-        // string.
-        if (IsCanClickFishMenu)
+        // While the lock is set, clicks are ignored until WaitToCanClickFishMenu clears it 0.4s
+        // later. Invoke finds that method by its name string.
+        if (IsFishMenuLocked)
             return;
-        IsCanClickFishMenu = true;
+        IsFishMenuLocked = true;
         if (IsShowFishButton)
         {
             HideFishButton();
@@ -324,7 +323,7 @@ public class UIHUD : MonoBehaviour
     //防止外快速点击方法
     void WaitToCanClickFishMenu()
     {
-        IsCanClickFishMenu = false;
+        IsFishMenuLocked = false;
     }
 
     //执行显示菜单
@@ -427,7 +426,7 @@ public class UIHUD : MonoBehaviour
                 getcoin.SetActive(true);
                 // The label uses the same formula and count as the grant, so the shown amount is
                 // what will be paid.
-                getcoin.transform.Find("Bought").Find("Video").GetComponent<Text>().text = LeanLocalization.GetTranslationText("Get") + " " + (GetCoinNum + GetCoinNumAdd * GameData.GetAdsCoinNum()).ToString();
+                getcoin.transform.Find("Bought").Find("Video").GetComponent<Text>().text = LeanLocalization.GetTranslationText("Get") + " " + (VideoCoinNum + VideoCoinNumAdd * GameData.GetAdsCoinNum()).ToString();
             }
             else
             {
@@ -472,7 +471,7 @@ public class UIHUD : MonoBehaviour
                 ischeckheart = false;
                 //广告
                 getheart.SetActive(true);
-                getheart.transform.Find("Bought").Find("Video").GetComponent<Text>().text = LeanLocalization.GetTranslationText("Get") + " " + (GetHeartNum + GetHeartNumAdd * GameData.GetAdsHeartNum()).ToString();
+                getheart.transform.Find("Bought").Find("Video").GetComponent<Text>().text = LeanLocalization.GetTranslationText("Get") + " " + (VideoHeartNum + VideoHeartNumAdd * GameData.GetAdsHeartNum()).ToString();
             }
             else
             {
@@ -525,7 +524,7 @@ public class UIHUD : MonoBehaviour
                 isgetCoin = false;
                 if (CoinManager.instance)
                 {
-                    CoinManager.instance.AddCoin(Vector3.zero, GetCoinNum + GetCoinNumAdd * GameData.GetAdsCoinNum());
+                    CoinManager.instance.AddCoin(Vector3.zero, VideoCoinNum + VideoCoinNumAdd * GameData.GetAdsCoinNum());
                 }
                 GameData.AddAdsCoinNum(1);
             }
@@ -537,7 +536,7 @@ public class UIHUD : MonoBehaviour
                 isgetHeart = false;
                 if (HeartManager.instance)
                 {
-                    HeartManager.instance.AddHeart(Vector3.zero, GetHeartNum + GetHeartNumAdd * GameData.GetAdsHeartNum(), true);
+                    HeartManager.instance.AddHeart(Vector3.zero, VideoHeartNum + VideoHeartNumAdd * GameData.GetAdsHeartNum(), true);
                 }
                 GameData.AddAdsHeartNum(1);
             }
