@@ -11,8 +11,8 @@ public class CoinAdd : MonoBehaviour {
 	void Start(){
 		textnum = this.gameObject.transform.Find("Num").GetComponent<Text>();
 	}
-	public  void StartAddCoin(Vector3 _beginpos,Transform moveend,int _textnum){
-		addcoinnum = _textnum;
+	public  void StartAddCoin(Vector3 _beginpos,Transform moveend,int _addcoinnum){
+		addcoinnum = _addcoinnum;
 		startposition.Set(_beginpos.x,_beginpos.y,_beginpos.z);
 		this.transform.localScale = locscal;
         // Start may not have run yet if this is called right after spawning, so the text is looked

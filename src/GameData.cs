@@ -269,9 +269,9 @@ public class GameData {
     }
 
     // sound setting
-    public static void SaveIsSound(bool is_var)
+    public static void SaveIsSound(bool issound)
     {
-        if (is_var)
+        if (issound)
         {
             PlayerPrefs.SetInt("IsSound", 1);
         }
@@ -288,9 +288,9 @@ public class GameData {
     }
 
     // music setting
-    public static void SaveIsMusic(bool is_var)
+    public static void SaveIsMusic(bool ismusic)
     {
-        if (is_var)
+        if (ismusic)
         {
             PlayerPrefs.SetInt("IsMusic", 1);
         }

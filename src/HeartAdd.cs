@@ -12,10 +12,10 @@ public class HeartAdd : MonoBehaviour {
 	void Start(){
 		textnum = this.gameObject.transform.Find("Num").GetComponent<Text>();
 	}
-    public void StartAddHeart(Vector3 _beginpos, Transform moveend, int _textnum, bool _iscanaddlevel = true)
+    public void StartAddHeart(Vector3 _beginpos, Transform moveend, int _addheartnum, bool _iscanaddlevel = true)
     {
 		iscanaddlevel = _iscanaddlevel;
-		addheartnum = _textnum;
+		addheartnum = _addheartnum;
 		startposition.Set(_beginpos.x,_beginpos.y,_beginpos.z);
 		this.transform.localScale = locscal;
         if (textnum == null)
