@@ -46,7 +46,7 @@ public class HeartAdd : MonoBehaviour {
 			GameData.AddLevelHeartNum(addheartnum);//看看加给箱子了没
 		}
 		// Checked even when nothing was added to the bar. Any excess is dropped: 12 against a max
-		// of 10 raises one level and resets the bar to 0.
+		// of 10 raises one level and resets the bar to 1, the least that GameData keeps.
 		if (GameData.GetLevelHeartNum() >= GameData.GetLevelMaxHeartNum()) {//升级
 			GameData.AddLevelNum(1);//等级提高
 			GameData.AddLevelHeartNum(-GameData.GetLevelHeartNum());//下级其实值
